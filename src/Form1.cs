@@ -26,8 +26,8 @@ namespace zeldaIIoverworldtileeditor {
             Resources.graveyard16, Resources.road16, Resources.lavapath16, Resources.mountain16,
             Resources.water16, Resources.water_walkable16, Resources.boulder16, Resources.spider16 };
 
-        internal byte[][] maps = new byte[4][];
-        int[] rooms = new int[4];
+        internal byte[][] maps = new byte[mapOffsets.Length][];
+        int[] rooms = new int[mapOffsets.Length];
         byte[] rom;
         string romPath;
         int terrain;
@@ -52,9 +52,9 @@ namespace zeldaIIoverworldtileeditor {
             if (data.Length < 4 || data[0] != 'N' || data[1] != 'E' || data[2] != 'S' || data[3] != 0x1A) {
                 return path + " is not an NES ROM file.";
             }
-            byte[][] newMaps = new byte[4][];
-            int[] newRooms = new int[4];
-            for (int m = 0; m < 4; m++) {
+            byte[][] newMaps = new byte[mapOffsets.Length][];
+            int[] newRooms = new int[mapOffsets.Length];
+            for (int m = 0; m < mapOffsets.Length; m++) {
                 newMaps[m] = new byte[MapWidth * MapHeight];
                 int pos = mapOffsets[m];
                 for (int n = 0; n < newMaps[m].Length; pos++) {
@@ -78,14 +78,14 @@ namespace zeldaIIoverworldtileeditor {
 
         // Writes the four maps back into the ROM file; returns why it can't, or null when it did.
         internal string SaveRom() {
-            byte[][] encoded = new byte[4][];
-            for (int m = 0; m < 4; m++) {
+            byte[][] encoded = new byte[mapOffsets.Length][];
+            for (int m = 0; m < mapOffsets.Length; m++) {
                 encoded[m] = EncodeMap(maps[m]);
                 if (encoded[m].Length > rooms[m]) {
                     return mapComboBox.Items[m] + " needs " + encoded[m].Length + " bytes, but has room for only " + rooms[m] + ". Nothing was saved.";
                 }
             }
-            for (int m = 0; m < 4; m++) {
+            for (int m = 0; m < mapOffsets.Length; m++) {
                 encoded[m].CopyTo(rom, mapOffsets[m]);
             }
             File.WriteAllBytes(romPath, rom);
