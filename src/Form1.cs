@@ -27,7 +27,7 @@ namespace zeldaIIoverworldtileeditor {
             Resources.water16, Resources.water_walkable16, Resources.boulder16, Resources.spider16 };
 
         internal byte[][] maps = new byte[mapOffsets.Length][];
-        int[] rooms = new int[mapOffsets.Length];
+        int[] rooms;
         byte[] rom;
         string romPath;
         int terrain;
